@@ -1,0 +1,159 @@
+using UnityEngine;
+
+using System;
+
+using Browser;
+
+using CodeStage.AntiCheat.ObscuredTypes;
+
+namespace BrivaVia {
+	public class TimerAction {
+		private TimerSpan span;
+		private TimeSpan actionTimeSpan;
+		private DateTime nextActionDateTime;
+		private bool isRunning;
+
+		public event Action <int> ActionReady;
+
+		private TimerAction () {
+		}
+		
+		public string Name { get; private set; }
+
+		private TimerSpan Span {
+			get { return span;}
+			set {
+				span = value;
+				actionTimeSpan = new TimeSpan (span.days, span.hours, span.minutes, span.seconds);
+			}
+		}
+
+		public bool IsRunning {
+			get { return isRunning; }
+			private set {
+				if (isRunning != value) {
+					isRunning = value;
+					Save ();
+				}
+			}
+		}
+
+		private static TimerAction Create (string name, TimerSpan span) {
+			return new TimerAction () {
+				Name = name,
+				Span = span
+			};
+		}
+		
+		public static TimerAction CreateAndSave (string name, TimerSpan span) {
+			TimerAction action = Create (name, span);
+			action.Save ();
+
+			return action;
+		}
+
+		public void CheckReadiness () {
+			if (isRunning && IsActionReady ()) {
+				TimeSpan elapsedTimeSpan = DateTime.Now.Subtract (nextActionDateTime);
+				float numberOfActions = (float) (elapsedTimeSpan.TotalSeconds / actionTimeSpan.TotalSeconds);
+
+				int readyCount = Mathf.FloorToInt (numberOfActions);
+				
+				if (ActionReady != null) {
+					ActionReady (readyCount + 1);
+				}
+				
+				for (int i = 0; i < readyCount + 1; i ++) {
+					nextActionDateTime = nextActionDateTime.Add (actionTimeSpan);
+				}
+				
+				Save ();
+			}
+		}
+
+		private bool IsActionReady () {
+			return DateTime.Compare (DateTime.Now, nextActionDateTime) >= 0 ? true : false;
+		}
+
+		public int GetRemainingSecondsToAction () {
+			if (IsActionReady ()) return 0;
+
+			return (int) nextActionDateTime.Subtract (DateTime.Now).TotalSeconds;
+		}
+
+		public void StartCountDown () {
+			nextActionDateTime = DateTime.Now.Add (actionTimeSpan);
+			IsRunning = true;
+		}
+
+		public void StopCountDown () {
+			IsRunning = false;
+		}
+		
+		private void Save () {
+			Skorepina.Saver.Skorepina.Save (Name, ("Timer.TimerAction." + Name + ".name"));
+			
+			Skorepina.Saver.Skorepina.Save (Span.days, ("Timer.TimerAction." + Name + ".span.days"));
+			Skorepina.Saver.Skorepina.Save (Span.hours, ("Timer.TimerAction." + Name + ".span.hours"));
+			Skorepina.Saver.Skorepina.Save (Span.minutes, ("Timer.TimerAction." + Name + ".span.minutes"));
+			Skorepina.Saver.Skorepina.Save (Span.seconds, ("Timer.TimerAction." + Name + ".span.seconds"));
+			
+			Skorepina.Saver.Skorepina.Save (nextActionDateTime.ToBinary (), ("Timer.TimerAction." + Name + ".nextActionDateTime"));
+			
+			Skorepina.Saver.Skorepina.Save (IsRunning, ("Timer.TimerAction." + Name + ".isRunning"));
+		}
+		
+		public static TimerAction Load (string timerTag) {
+			string name_tag = timerTag + ".name";
+			string name = string.Empty;
+			if (Skorepina.Saver.Skorepina.Exists (name_tag)) {
+				name = Skorepina.Saver.Skorepina.Load <string> (name_tag);
+			}
+			
+			string days_tag = timerTag + ".span.days";
+			int days = 0;
+			if (Skorepina.Saver.Skorepina.Exists (days_tag)) {
+				days = Skorepina.Saver.Skorepina.Load <int> (days_tag);
+			}
+			
+			string hours_tag = timerTag + ".span.hours";
+			int hours = 0;
+			if (Skorepina.Saver.Skorepina.Exists (hours_tag)) {
+				hours = Skorepina.Saver.Skorepina.Load <int> (hours_tag);
+			}
+			
+			string minutes_tag = timerTag + ".span.minutes";
+			int minutes = 0;
+			if (Skorepina.Saver.Skorepina.Exists (minutes_tag)) {
+				minutes = Skorepina.Saver.Skorepina.Load <int> (minutes_tag);
+			}
+			
+			string seconds_tag = timerTag + ".span.seconds";
+			int seconds = 0;
+			if (Skorepina.Saver.Skorepina.Exists (seconds_tag)) {
+				seconds = Skorepina.Saver.Skorepina.Load <int> (seconds_tag);
+			}
+			
+			TimerSpan span = new TimerSpan () {
+				days = days,
+				hours = hours,
+				minutes = minutes,
+				seconds = seconds
+			};
+			
+			TimerAction action = Create (name, span);
+			
+			string nextActionDateTime_tag = timerTag + ".nextActionDateTime";
+			if (Skorepina.Saver.Skorepina.Exists (nextActionDateTime_tag)) {
+				action.nextActionDateTime = DateTime.FromBinary (Skorepina.Saver.Skorepina.Load <long> (nextActionDateTime_tag));
+			}
+			
+			string isRunning_tag = timerTag + ".isRunning";
+			if (Skorepina.Saver.Skorepina.Exists (isRunning_tag)) {
+				action.isRunning = Skorepina.Saver.Skorepina.Load <bool> (isRunning_tag);
+			}
+			
+			return action;
+		}
+	}
+}

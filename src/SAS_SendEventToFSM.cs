@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SAS_SendEventToFSM : Abstract_SAS_ScriptAction {
+	
+	protected override void OnLaunch() {
+		
+		// Finishes immediately without doing anything.
+		Done();
+	}	
+}
