@@ -49,18 +49,18 @@ public class Stat_Float : MonoBehaviour {
 	}
 
 	private void Save () {
-		Skorepina.Saver.Skorepina.Save (value_daily, ("Stats." + name + ".daily"));
-		Skorepina.Saver.Skorepina.Save (value_overall, ("Stats." + name + ".overall"));
+		Lantelin.Saver.Lantelin.Save (value_daily, ("Stats." + name + ".daily"));
+		Lantelin.Saver.Lantelin.Save (value_overall, ("Stats." + name + ".overall"));
 	}
 
 	private void Load () {
 		string tag_daily = "Stats." + name + ".daily";
-		if (Skorepina.Saver.Skorepina.Exists (tag_daily)) {
-			value_daily = Skorepina.Saver.Skorepina.Load <float> (tag_daily);
+		if (Lantelin.Saver.Lantelin.Exists (tag_daily)) {
+			value_daily = Lantelin.Saver.Lantelin.Load <float> (tag_daily);
 		}
 		string tag_overall = "Stats." + name + ".overall";
-		if (Skorepina.Saver.Skorepina.Exists (tag_overall)) {
-			value_overall = Skorepina.Saver.Skorepina.Load <float> (tag_overall);
+		if (Lantelin.Saver.Lantelin.Exists (tag_overall)) {
+			value_overall = Lantelin.Saver.Lantelin.Load <float> (tag_overall);
 		}
 	}
 }

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using BrivaVia;
 
-using CodeStage.AntiCheat.ObscuredTypes;
 
 public class Stat_Int : MonoBehaviour {
 	private int value_daily;
@@ -51,18 +50,18 @@ public class Stat_Int : MonoBehaviour {
 	}
 
 	private void Save () {
-		Skorepina.Saver.Skorepina.Save (value_daily, ("Stats." + name + ".daily"));
-		Skorepina.Saver.Skorepina.Save (value_overall, ("Stats." + name + ".overall"));
+		Lantelin.Saver.Lantelin.Save (value_daily, ("Stats." + name + ".daily"));
+		Lantelin.Saver.Lantelin.Save (value_overall, ("Stats." + name + ".overall"));
 	}
 
 	private void Load () {
 		string tag_daily = "Stats." + name + ".daily";
-		if (Skorepina.Saver.Skorepina.Exists (tag_daily)) {
-			value_daily = Skorepina.Saver.Skorepina.Load <int> (tag_daily);
+		if (Lantelin.Saver.Lantelin.Exists (tag_daily)) {
+			value_daily = Lantelin.Saver.Lantelin.Load <int> (tag_daily);
 		}
 		string tag_overall = "Stats." + name + ".overall";
-		if (Skorepina.Saver.Skorepina.Exists (tag_overall)) {
-			value_overall = Skorepina.Saver.Skorepina.Load <int> (tag_overall);
+		if (Lantelin.Saver.Lantelin.Exists (tag_overall)) {
+			value_overall = Lantelin.Saver.Lantelin.Load <int> (tag_overall);
 		}
 	}
 }

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using UnityEngine;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 namespace BrivaVia
 {
@@ -182,12 +181,12 @@ namespace BrivaVia
 		}
 		
 		private void Save () {
-			Skorepina.Saver.Skorepina.Save (lastResolvedVersion, "Social.NewGame.lastResolvedVersion");
+			Lantelin.Saver.Lantelin.Save (lastResolvedVersion, "Social.NewGame.lastResolvedVersion");
 		}
 		
 		private void Load () {
-			if (Skorepina.Saver.Skorepina.Exists ("Social.NewGame.lastResolvedVersion")) {
-				lastResolvedVersion = Skorepina.Saver.Skorepina.Load<int> ("Social.NewGame.lastResolvedVersion");
+			if (Lantelin.Saver.Lantelin.Exists ("Social.NewGame.lastResolvedVersion")) {
+				lastResolvedVersion = Lantelin.Saver.Lantelin.Load<int> ("Social.NewGame.lastResolvedVersion");
 			}
 		}
 		

@@ -10,17 +10,17 @@ namespace BrivaVia {
 		public bool moreGames = false;
 
 		public void Tapped () {
-			if (twitter && Skorepina.Social.CanGoToTwitter ()) {
-				Skorepina.Social.GoToTwitter ();
+			if (twitter && Lantelin.Social.CanGoToTwitter ()) {
+				Lantelin.Social.GoToTwitter ();
 			}
-			if (facebook && Skorepina.Social.CanGoToFacebook ()) {
-				Skorepina.Social.GoToFacebook ();
+			if (facebook && Lantelin.Social.CanGoToFacebook ()) {
+				Lantelin.Social.GoToFacebook ();
 			}
-			if (web && Skorepina.Social.CanGoToWeb ()) {
-				Skorepina.Social.GoToWeb ();
+			if (web && Lantelin.Social.CanGoToWeb ()) {
+				Lantelin.Social.GoToWeb ();
 			}
-			if (moreGames && Skorepina.Social.CanGoToMoreGames ()) {
-				Skorepina.Social.GoToMoreGames ();
+			if (moreGames && Lantelin.Social.CanGoToMoreGames ()) {
+				Lantelin.Social.GoToMoreGames ();
 			}
 		}
 	}

@@ -30,16 +30,16 @@ namespace BrivaVia {
 		public int rewardMultiplier = 30;
 
 		private void Start () {
-			Skorepina.Social.Server.NewGameDetected += HandleNewGameDetected;
-			Skorepina.Social.Server.NewMessageDetected += HandleNewMessageDetected;
+			Lantelin.Social.Server.NewGameDetected += HandleNewGameDetected;
+			Lantelin.Social.Server.NewMessageDetected += HandleNewMessageDetected;
 			
-			Skorepina.Social.Server.CheckNewData ();
+			Lantelin.Social.Server.CheckNewData ();
 		}
 		
 		private void OnDestroy () {
-			if (Skorepina.Social != null && Skorepina.Social.Server != null) {
-				Skorepina.Social.Server.NewGameDetected -= HandleNewGameDetected;
-				Skorepina.Social.Server.NewMessageDetected -= HandleNewMessageDetected;
+			if (Lantelin.Social != null && Lantelin.Social.Server != null) {
+				Lantelin.Social.Server.NewGameDetected -= HandleNewGameDetected;
+				Lantelin.Social.Server.NewMessageDetected -= HandleNewMessageDetected;
 			}
 		}
 		
@@ -56,13 +56,13 @@ namespace BrivaVia {
 		}
 		
 		private void ShowNewGame () {
-			Texture2D tex = Skorepina.Social.Server.NewGame.Data.iconTexture;
+			Texture2D tex = Lantelin.Social.Server.NewGame.Data.iconTexture;
 			gameIcon.sprite = Sprite.Create (tex, new Rect (0, 0, tex.width, tex.height), new Vector2 (0.5f, 0.5f));
-			gameName.text = Skorepina.Social.Server.NewGame.Data.name;
-			gameDescription.text = Skorepina.Social.Server.NewGame.Data.description;
-			gameLinkButtonText.text = Skorepina.Social.Server.NewGame.Data.link_title;
-			gameLinkRewardText.text = "" + (Skorepina.Social.Server.NewGame.Data.rewardTier * rewardMultiplier);
-			gameLinkRewardGO.SetActive (Skorepina.Social.Server.NewGame.Data.useReward);
+			gameName.text = Lantelin.Social.Server.NewGame.Data.name;
+			gameDescription.text = Lantelin.Social.Server.NewGame.Data.description;
+			gameLinkButtonText.text = Lantelin.Social.Server.NewGame.Data.link_title;
+			gameLinkRewardText.text = "" + (Lantelin.Social.Server.NewGame.Data.rewardTier * rewardMultiplier);
+			gameLinkRewardGO.SetActive (Lantelin.Social.Server.NewGame.Data.useReward);
 			
 			gamePanel.SetActive (true);
 		}
@@ -73,8 +73,8 @@ namespace BrivaVia {
 		}
 		
 		public void NewGameLinkTapped () {
-			Skorepina.Social.Server.NewGame.OpenNewGameLink ();
-			Skorepina.Social.Server.NewGame.SetCurrentNewGameAsResolved ();
+			Lantelin.Social.Server.NewGame.OpenNewGameLink ();
+			Lantelin.Social.Server.NewGame.SetCurrentNewGameAsResolved ();
 			HideNewGame ();
 		}
 		
@@ -83,7 +83,7 @@ namespace BrivaVia {
 		}
 		
 		private void ShowMessage () {
-			Messenger.MessageData message = Skorepina.Social.Server.MessageReceiver.CurrentMessenger.Data;
+			Messenger.MessageData message = Lantelin.Social.Server.MessageReceiver.CurrentMessenger.Data;
 			
 			messageSubject.text = message.subject;
 			messageBody.text = message.body;
@@ -116,11 +116,11 @@ namespace BrivaVia {
 		}
 		
 		public void MessageLinkTapped () {
-			Skorepina.Social.Server.MessageReceiver.CurrentMessenger.SetCurrentMessageAsResolved ();
+			Lantelin.Social.Server.MessageReceiver.CurrentMessenger.SetCurrentMessageAsResolved ();
 			HideMessage ();
 			
-			if (Skorepina.Social.Server.MessageReceiver.CurrentMessenger.Data.useLink) {
-				Skorepina.Social.Server.MessageReceiver.CurrentMessenger.OpenMessageLink ();
+			if (Lantelin.Social.Server.MessageReceiver.CurrentMessenger.Data.useLink) {
+				Lantelin.Social.Server.MessageReceiver.CurrentMessenger.OpenMessageLink ();
 			}
 		}
 		

@@ -3,7 +3,6 @@ using Edelweiss.Coroutine;
 using System.Collections;
 using System.Collections.Generic;
 
-using CodeStage.AntiCheat.ObscuredTypes;
 
 namespace BrivaVia {
 	public class Timer : MonoBehaviour {
@@ -79,14 +78,14 @@ namespace BrivaVia {
 		// ========================================================================================================= //
 		private void Save () {
 			List <string> actionNames = new List <string> (actions.Keys);
-			Skorepina.Saver.Skorepina.Save (actionNames, ("Timer.TimerActionNames"));
+			Lantelin.Saver.Lantelin.Save (actionNames, ("Timer.TimerActionNames"));
 		}
 		
 		private void Load () {
 			actions = new Dictionary <string, TimerAction> ();
 			
-			if (Skorepina.Saver.Skorepina.Exists ("Timer.TimerActionNames")) {
-				List <string> actionNames = Skorepina.Saver.Skorepina.LoadList <string> ("Timer.TimerActionNames");
+			if (Lantelin.Saver.Lantelin.Exists ("Timer.TimerActionNames")) {
+				List <string> actionNames = Lantelin.Saver.Lantelin.LoadList <string> ("Timer.TimerActionNames");
 				foreach (string key in actionNames) {
 					actions.Add (key, TimerAction.Load ("Timer.TimerAction." + key));
 				}

@@ -2,9 +2,7 @@ using UnityEngine;
 
 using System;
 
-using Browser;
 
-using CodeStage.AntiCheat.ObscuredTypes;
 
 namespace BrivaVia {
 	public class TimerAction {
@@ -91,47 +89,47 @@ namespace BrivaVia {
 		}
 		
 		private void Save () {
-			Skorepina.Saver.Skorepina.Save (Name, ("Timer.TimerAction." + Name + ".name"));
+			Lantelin.Saver.Lantelin.Save (Name, ("Timer.TimerAction." + Name + ".name"));
 			
-			Skorepina.Saver.Skorepina.Save (Span.days, ("Timer.TimerAction." + Name + ".span.days"));
-			Skorepina.Saver.Skorepina.Save (Span.hours, ("Timer.TimerAction." + Name + ".span.hours"));
-			Skorepina.Saver.Skorepina.Save (Span.minutes, ("Timer.TimerAction." + Name + ".span.minutes"));
-			Skorepina.Saver.Skorepina.Save (Span.seconds, ("Timer.TimerAction." + Name + ".span.seconds"));
+			Lantelin.Saver.Lantelin.Save (Span.days, ("Timer.TimerAction." + Name + ".span.days"));
+			Lantelin.Saver.Lantelin.Save (Span.hours, ("Timer.TimerAction." + Name + ".span.hours"));
+			Lantelin.Saver.Lantelin.Save (Span.minutes, ("Timer.TimerAction." + Name + ".span.minutes"));
+			Lantelin.Saver.Lantelin.Save (Span.seconds, ("Timer.TimerAction." + Name + ".span.seconds"));
 			
-			Skorepina.Saver.Skorepina.Save (nextActionDateTime.ToBinary (), ("Timer.TimerAction." + Name + ".nextActionDateTime"));
+			Lantelin.Saver.Lantelin.Save (nextActionDateTime.ToBinary (), ("Timer.TimerAction." + Name + ".nextActionDateTime"));
 			
-			Skorepina.Saver.Skorepina.Save (IsRunning, ("Timer.TimerAction." + Name + ".isRunning"));
+			Lantelin.Saver.Lantelin.Save (IsRunning, ("Timer.TimerAction." + Name + ".isRunning"));
 		}
 		
 		public static TimerAction Load (string timerTag) {
 			string name_tag = timerTag + ".name";
 			string name = string.Empty;
-			if (Skorepina.Saver.Skorepina.Exists (name_tag)) {
-				name = Skorepina.Saver.Skorepina.Load <string> (name_tag);
+			if (Lantelin.Saver.Lantelin.Exists (name_tag)) {
+				name = Lantelin.Saver.Lantelin.Load <string> (name_tag);
 			}
 			
 			string days_tag = timerTag + ".span.days";
 			int days = 0;
-			if (Skorepina.Saver.Skorepina.Exists (days_tag)) {
-				days = Skorepina.Saver.Skorepina.Load <int> (days_tag);
+			if (Lantelin.Saver.Lantelin.Exists (days_tag)) {
+				days = Lantelin.Saver.Lantelin.Load <int> (days_tag);
 			}
 			
 			string hours_tag = timerTag + ".span.hours";
 			int hours = 0;
-			if (Skorepina.Saver.Skorepina.Exists (hours_tag)) {
-				hours = Skorepina.Saver.Skorepina.Load <int> (hours_tag);
+			if (Lantelin.Saver.Lantelin.Exists (hours_tag)) {
+				hours = Lantelin.Saver.Lantelin.Load <int> (hours_tag);
 			}
 			
 			string minutes_tag = timerTag + ".span.minutes";
 			int minutes = 0;
-			if (Skorepina.Saver.Skorepina.Exists (minutes_tag)) {
-				minutes = Skorepina.Saver.Skorepina.Load <int> (minutes_tag);
+			if (Lantelin.Saver.Lantelin.Exists (minutes_tag)) {
+				minutes = Lantelin.Saver.Lantelin.Load <int> (minutes_tag);
 			}
 			
 			string seconds_tag = timerTag + ".span.seconds";
 			int seconds = 0;
-			if (Skorepina.Saver.Skorepina.Exists (seconds_tag)) {
-				seconds = Skorepina.Saver.Skorepina.Load <int> (seconds_tag);
+			if (Lantelin.Saver.Lantelin.Exists (seconds_tag)) {
+				seconds = Lantelin.Saver.Lantelin.Load <int> (seconds_tag);
 			}
 			
 			TimerSpan span = new TimerSpan () {
@@ -144,13 +142,13 @@ namespace BrivaVia {
 			TimerAction action = Create (name, span);
 			
 			string nextActionDateTime_tag = timerTag + ".nextActionDateTime";
-			if (Skorepina.Saver.Skorepina.Exists (nextActionDateTime_tag)) {
-				action.nextActionDateTime = DateTime.FromBinary (Skorepina.Saver.Skorepina.Load <long> (nextActionDateTime_tag));
+			if (Lantelin.Saver.Lantelin.Exists (nextActionDateTime_tag)) {
+				action.nextActionDateTime = DateTime.FromBinary (Lantelin.Saver.Lantelin.Load <long> (nextActionDateTime_tag));
 			}
 			
 			string isRunning_tag = timerTag + ".isRunning";
-			if (Skorepina.Saver.Skorepina.Exists (isRunning_tag)) {
-				action.isRunning = Skorepina.Saver.Skorepina.Load <bool> (isRunning_tag);
+			if (Lantelin.Saver.Lantelin.Exists (isRunning_tag)) {
+				action.isRunning = Lantelin.Saver.Lantelin.Load <bool> (isRunning_tag);
 			}
 			
 			return action;
