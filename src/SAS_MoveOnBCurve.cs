@@ -20,7 +20,8 @@ public class SAS_MoveOnBCurve : Abstract_SAS_ScriptAction {
 		mover.maxPosition = toCurvePosition;
 		mover.automaticallyStart = true;
 		mover.resetOnEnable = true;
-		// Each launch adds another Done handler to the mover that Begin returns.
+		// Begin may return the mover of an earlier launch, so its Done handler is not added twice.
+		mover.MoveDone -= Done;
 		mover.MoveDone += Done;
 	}
 	
