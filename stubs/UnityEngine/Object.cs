@@ -92,6 +92,7 @@ namespace UnityEngine
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject copy = CopyHierarchy(source, map);
             copy.name = source.name + "(Clone)";
+            copy.prefabRoot = false;
             foreach (KeyValuePair<Object, Object> pair in map)
             {
                 if (pair.Key is Component) CopyFields(pair.Key, pair.Value, map);
