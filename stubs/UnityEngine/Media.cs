@@ -17,20 +17,16 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             try
             {
                 bytes = url.StartsWith("file://") ? File.ReadAllBytes(new Uri(url).LocalPath) : http.GetByteArrayAsync(url).GetAwaiter().GetResult();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                error = e.Message;
                 bytes = new byte[0];
             }
         }
 
-        public string url { get; private set; }
-        public string error { get; private set; }
         public byte[] bytes { get; private set; }
 
         public bool isDone

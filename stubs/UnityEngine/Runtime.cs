@@ -72,8 +72,8 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            Resolution desktop = new Resolution { width = 1920, height = 1080, refreshRate = 60 };
-            resolutions = new Resolution[] { new Resolution { width = 1024, height = 768, refreshRate = 60 }, desktop };
+            Resolution desktop = new Resolution { width = 1920, height = 1080 };
+            resolutions = new Resolution[] { new Resolution { width = 1024, height = 768 }, desktop };
             currentResolution = desktop;
             SetResolution(1024, 768, false);
         }
@@ -81,7 +81,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
     }
 
