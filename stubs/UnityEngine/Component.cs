@@ -30,21 +30,6 @@ namespace UnityEngine
             return go.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return go.GetComponent(type);
-        }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            go.SendMessage(methodName, value, options);
-        }
-
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            go.BroadcastMessage(methodName, parameter, options);
-        }
-
         public void BroadcastMessage(string methodName, SendMessageOptions options)
         {
             go.BroadcastMessage(methodName, options);
@@ -118,8 +103,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A running routine: null or a number waits one frame, WaitForSeconds waits game time, a WWW waits until
-    /// loaded, a Coroutine until it ends.
+    /// A running routine: null, a number or a WWW (loaded at once) waits one frame, WaitForSeconds waits game
+    /// time.
     /// </summary>
     public sealed class Coroutine : YieldInstruction
     {
@@ -128,7 +113,6 @@ namespace UnityEngine
         internal bool done;
         private int yieldFrame;
         private double resumeTime;
-        private object waitingOn;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -140,9 +124,7 @@ namespace UnityEngine
         {
             get
             {
-                if (Time.frameCount <= yieldFrame || EngineHost.gameTime < resumeTime - 1e-6) return false;
-                if (waitingOn is Coroutine inner) return inner.done;
-                return !(waitingOn is WWW www) || www.isDone;
+                return Time.frameCount > yieldFrame && EngineHost.gameTime >= resumeTime - 1e-6;
             }
         }
 
@@ -163,8 +145,7 @@ namespace UnityEngine
                 return;
             }
             yieldFrame = Time.frameCount;
-            waitingOn = routine.Current;
-            resumeTime = waitingOn is WaitForSeconds wait ? EngineHost.gameTime + wait.seconds : 0;
+            resumeTime = routine.Current is WaitForSeconds wait ? EngineHost.gameTime + wait.seconds : 0;
         }
     }
 

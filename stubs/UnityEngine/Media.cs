@@ -29,11 +29,6 @@ namespace UnityEngine
 
         public byte[] bytes { get; private set; }
 
-        public bool isDone
-        {
-            get { return true; }
-        }
-
         public string text
         {
             get { return new UTF8Encoding(false).GetString(bytes).TrimStart('\uFEFF'); }
