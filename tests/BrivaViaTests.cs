@@ -257,13 +257,24 @@ public class BrivaViaTests : SceneTest
         g.SetCheckAtNow();
         Assert.False(g.IsNextGameDay());
         DateTime now = DateTime.Now;
-        int left = (int)(now.Date.AddHours(now.Hour / 8 * 8 + 8) - now).TotalSeconds;
+        DateTime next = now.Date.AddHours(now.Hour / 8 * 8 + 8);
+        int left = (int)(next - now).TotalSeconds;
         Assert.InRange(g.GetSecondToNextGameDay(), left - 1, left);
 
         Frames(10);
         int later = g.GetSecondToNextGameDay();
         Assert.Contains(label.text.text, new[] {
             Lantelin.Utils.GetFormattedTime_Hours(later), Lantelin.Utils.GetFormattedTime_Hours(later + 1) });
+
+        // A label in a fresh scene over the save counts down to the saved boundary from its first refresh.
+        s = Again(s);
+        label = Obj("Label", s).AddComponent<NextGameDayHoursTimeLabel>();
+        label.rewardPath = true;
+        label.text = Txt(s);
+        left = (int)(next - DateTime.Now).TotalSeconds;
+        s.SetActive(true);
+        Assert.Contains(label.text.text, new[] {
+            Lantelin.Utils.GetFormattedTime_Hours(left), Lantelin.Utils.GetFormattedTime_Hours(left - 1) });
     }
 
     [Fact]

@@ -59,6 +59,7 @@ namespace BrivaVia
         /// Returns 0 once the boundary is passed; the int cast truncates fractional seconds.
         /// </summary>
         public int GetSecondToNextGameDay() {
+            Initialize();
             if (DateTime.Compare(DateTime.Now, nextGameDay) > 0) {
                 return 0;
             }
