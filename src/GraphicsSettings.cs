@@ -56,8 +56,9 @@ public class GraphicsSettings : MonoBehaviour
       }
     }
     // ancho y alto fijados por la pantalla y por el limite impuesto
-    actualSquareW = Mathf.Min(maxSquareW, limitSquareW);
-    actualSquareH = Mathf.Min(maxSquareH, limitSquareH);
+    // Sin modo 4:3 en la pantalla, se usa el límite.
+    actualSquareW = maxSquareW < 0 ? limitSquareW : Mathf.Min(maxSquareW, limitSquareW);
+    actualSquareH = maxSquareH < 0 ? limitSquareH : Mathf.Min(maxSquareH, limitSquareH);
     
     // Desktop size is read once in Awake and reused for fullscreen.
     desktopW = Screen.currentResolution.width;

@@ -29,7 +29,7 @@ public class Immortals : MonoBehaviour {
   void OnDestroy ()
   {
     // Clears the static slot so a later instance can register.
-    Instance = null;
+    if (Instance == this) Instance = null;
   }
 
   public void CleanBeforeLevelLoad()

@@ -72,7 +72,7 @@ public class NotificationCenter : MonoBehaviour {
 		// over in its Awake.
 		notifications.Clear();
 		notifications = null;
-		defaultCenter = null;
+		if (defaultCenter == this) defaultCenter = null;
 	}
 
 	public void AddObserver(GameObject observer, string name) {

@@ -32,6 +32,11 @@ public class SAS_Trigger_NGUI_Button : MonoBehaviour {
 		}
 	}
 	
+	// Deactivation stops the reset coroutine, so the flag is cleared here.
+	void OnDisable() {
+		recentlyTapped = false;
+	}
+
 	private IEnumerator ResetRecentlyTapped() {
 		yield return new WaitForSeconds(0.5f);
 		RecentlyTapped = false;

@@ -39,6 +39,9 @@ public class TestController : MonoBehaviour {
 
 	int[] testScores;
 
+	// True while the next question comes in; answers given then are ignored.
+	bool changingQuestion = false;
+
 	public OtherGames otherGames;
 
 	void Start()
@@ -55,6 +58,7 @@ public class TestController : MonoBehaviour {
 		this.test = test;
 		currentQuestionIndex = 0;
 		testScore = 0;
+		changingQuestion = false;
 		// Six counters, one per answer score from 1 to 6. Scores outside that range would index
 		// out of bounds.
 		testScores = new int[6];
@@ -100,6 +104,7 @@ public class TestController : MonoBehaviour {
 
 	void AnswerChosen(int score)
 	{
+		if(changingQuestion) return;
 		// Scores are 1-based, so a score of 3 increments slot 2.
 		testScores[score - 1]++;
 		Next();
@@ -127,11 +132,13 @@ public class TestController : MonoBehaviour {
 	{
 		// The question is hidden first, the text is swapped after 0.1s, and then it is shown, so
 		// the change happens off-screen.
+		changingQuestion = true;
 		questionAnimator.SetBool("Shown", false);
 		yield return new WaitForSeconds(.1f);
 
 		ShowNextQuestion();
 		questionAnimator.SetBool("Shown", true);
+		changingQuestion = false;
 	}
 
 	void ShowNextQuestion()

@@ -31,7 +31,7 @@ public class TestManager : MonoBehaviour {
 
 	void OnDestroy()
 	{
-		Instance = null;
+		if (Instance == this) Instance = null;
 	}
 
 	public void StartTest(GoogleFu.Tests.rowIds testID)

@@ -30,7 +30,8 @@ public class TogglePanel : MonoBehaviour {
 	void AnimateShow()
 	{
 		// The panel is activated before the animator is set, since an inactive object's Animator
-		// does not run.
+		// does not run. A hide still waiting is stopped so it cannot deactivate the shown panel.
+		StopAllCoroutines();
 		panel.SetActive(true);
 		panelAnimator.SetBool(toggleID, true);
 	}

@@ -69,5 +69,9 @@ public class AudioAndPanelTests : SceneTest
         Assert.False(toggle.panel.activeSelf);
         toggle.Toggle();
         Assert.True(toggle.panel.activeSelf);
+        toggle.Toggle();
+        toggle.Toggle();
+        Frames(3);
+        Assert.True(toggle.panel.activeSelf);
     }
 }

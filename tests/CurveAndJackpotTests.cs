@@ -55,9 +55,9 @@ public class CurveAndJackpotTests : SceneTest
         casino.Jackpot = Obj("Jackpot", scene).AddComponent<JackpotSpin>();
         casino.Jackpot.spinItems = new[] { new SpinItem { realWeight = 0, visualWeight = 1 }, new SpinItem { realWeight = 1, visualWeight = 0 } };
         scene.SetActive(true);
+        Assert.Equal(new[] { 0, 0, 0, 0, 1 }, casino.Jackpot.GetSpins(5));
         Frames(1);
 
-        Assert.Equal(new[] { 0, 0, 0, 0, 1 }, casino.Jackpot.GetSpins(5));
         int start = Time.frameCount;
         List<int> frames = new List<int>(), items = new List<int>();
         casino.Jackpot.Spin(3, (i, n, item) => { frames.Add(Time.frameCount - start); items.Add(item); Assert.Equal(items.Count - 1, i); });

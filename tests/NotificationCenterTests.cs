@@ -23,6 +23,8 @@ public class NotificationCenterTests : SceneTest
         Listener a = Obj("A", scene).AddComponent<Listener>();
         Listener b = Obj("B", scene).AddComponent<Listener>();
         scene.SetActive(true);
+        Object.Destroy(Obj("Second", scene).AddComponent<NotificationCenter>());
+        Frames(1);
 
         NotificationCenter.DefaultCenter.AddObserver(a.gameObject, "Score");
         NotificationCenter.DefaultCenter.AddObserver(b.gameObject, "Score");

@@ -45,6 +45,7 @@ public class QuizTests : SceneTest
         TestController c = quiz.controller;
 
         quiz.answerButtons[0].Clicked();
+        quiz.answerButtons[1].Clicked();
         Assert.Equal("How do you spend a free afternoon?", c.questionText.text);
         Assert.False(c.questionAnimator.GetBool("Shown"));
         Frames(1);

@@ -53,6 +53,14 @@ public class SettingsTests : SceneTest
         Screen.width = 1920;
         Frames(3, 1f);
         Assert.Equal(1920, Screen.width);
+
+        // A display with no 4:3 mode gets the limit.
+        Object.Destroy(GraphicsSettings.GetInstance().gameObject);
+        GameObject wide = GraphicsScene();
+        Screen.resolutions = new[] { Mode(1920, 1080) };
+        wide.SetActive(true);
+        Frames(2);
+        Assert.Equal((1024, 768, false), (Screen.width, Screen.height, Screen.fullScreen));
     }
 
     [Fact]

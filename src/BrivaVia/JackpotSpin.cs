@@ -55,10 +55,10 @@ namespace BrivaVia
 
         /// <summary>
         /// Only the last entry uses real weights; the earlier ones are for show. With 5 spins,
-        /// indices 0–3 use visual weights and 4 uses real ones. Relies on Start having run
-        /// Initialize first.
+        /// indices 0–3 use visual weights and 4 uses real ones.
         /// </summary>
         public int[] GetSpins(int numberOfSpins) {
+            Initialize();
             int[] spins = new int[numberOfSpins];
 
             for (int i = 0; i < numberOfSpins; i++) {
@@ -74,6 +74,7 @@ namespace BrivaVia
         /// OnSpinAction receives the spin index, the total spins and the chosen item index.
         /// </summary>
         public void Spin(int numberOfSpins, Action<int, int, int> OnSpinAction) {
+            Initialize();
             StartCoroutine(GetSpinsCoroutine(numberOfSpins, OnSpinAction));
         }
 

@@ -82,6 +82,7 @@ namespace BrivaVia {
 		public void StartCountDown () {
 			nextActionDateTime = DateTime.Now.Add (actionTimeSpan);
 			IsRunning = true;
+			Save ();
 		}
 
 		public void StopCountDown () {
