@@ -81,7 +81,7 @@ namespace BrivaVia {
 
 		public void StartCountDown () {
 			nextActionDateTime = DateTime.Now.Add (actionTimeSpan);
-			IsRunning = true;
+			isRunning = true;
 			Save ();
 		}
 
