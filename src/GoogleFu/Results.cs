@@ -5,7 +5,7 @@ namespace GoogleFu{
 	/// <summary>
 	/// Column order of the result sheet, used by ResultsRow.
 	/// </summary>
-	public enum RulesCols { title, description, minscore, maxscore, game, code }
+	public enum ResultsCols { title, description, minscore, maxscore, game, code }
 
 	/// <summary>
 	/// The result sheet, keyed "&lt;TestID&gt;_RESULT_n" with n from 1. A quiz's score ranges

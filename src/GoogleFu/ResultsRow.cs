@@ -55,31 +55,31 @@ public class ResultsRow : IGoogleFuRow {
 	       }
 
 	       /// <summary>
-	       /// Indices follow RulesCols; an index outside those cases returns an empty string
+	       /// Indices follow ResultsCols; an index outside those cases returns an empty string
 	       /// instead of throwing.
 	       /// </summary>
 	       public string GetStringDataByIndex(int index) {
 	       	      string ret = string.Empty;
 	       	      switch(index) {
 
-	       	      case (int)RulesCols.title:
+	       	      case (int)ResultsCols.title:
 	       	      // ToString on a string field throws if the field is null, so title, description,
 	       	      // game and code are expected to be non-null.
 	       	      ret = _title.ToString();
 	       	      break;
-	       	      case (int)RulesCols.description:
+	       	      case (int)ResultsCols.description:
 	       	      ret = _description.ToString();
 	       	      break;
-	       	      case (int)RulesCols.minscore:
+	       	      case (int)ResultsCols.minscore:
 	       	      ret = _minscore.ToString();
 	       	      break;
-	       	      case (int)RulesCols.maxscore:
+	       	      case (int)ResultsCols.maxscore:
 	       	      ret = _maxscore.ToString();
 	       	      break;
-	       	      case (int)RulesCols.game:
+	       	      case (int)ResultsCols.game:
 	       	      ret = _game.ToString();
 	       	      break;
-	       	      case (int)RulesCols.code:
+	       	      case (int)ResultsCols.code:
 	       	      ret = _code.ToString();
 	       	      break;
 

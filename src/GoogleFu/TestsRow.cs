@@ -20,10 +20,10 @@ namespace GoogleFu{
 				_questions = _int_ques;
 			else
 				Debug.LogError("Failed To Convert questions string: " + __questions + " to int");
-			int _int_reas;
+			int _int_res;
 			// Same as questions: an unparsable results cell leaves _results at 0.
-			if(System.Int32.TryParse(__results, out _int_reas))
-				_results = _int_reas;
+			if(System.Int32.TryParse(__results, out _int_res))
+				_results = _int_res;
 			else
 				Debug.LogError("Failed To Convert results string: " + __results + " to int");
 		}
