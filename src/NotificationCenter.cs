@@ -43,8 +43,7 @@ public class NotificationCenter : MonoBehaviour {
 		}
 		
 		public static Notification Create(GameObject aSender, string aName, UnityEngine.Object aData) {
-			Notification notif = new Notification(aSender, aName, aData);
-			return notif;
+			return new Notification(aSender, aName, aData);
 		}
 		
 	}

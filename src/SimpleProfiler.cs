@@ -56,21 +56,15 @@ public class SimpleProfiler : MonoBehaviour {
 			times.Add(name, 0.0f);	
 		}
 		
-		float time = times[name];
 		// Time accumulates in seconds; calls are counted separately so Print can average them.
-		time += currTime - startTime;
-		
-		times[name] = time;
+		times[name] += currTime - startTime;
 			
 		if (!callTimes.ContainsKey(name)) {
 			
 			callTimes.Add(name, 0);	
 		}
 		
-		int callTime = callTimes[name];
-		callTime++;
-		
-		callTimes[name] = callTime;
+		callTimes[name]++;
 	} 
 	
 	public void Print() {

@@ -218,7 +218,7 @@ public class TestData {
 					// Callers show the first Count slots, so filled answers must come first in the
 					// row.
 					int nonEmptyCounter = 0;
-					for(int i = 0; i < 6; i++)
+					for(int i = 0; i < answers.Length; i++)
 						if(!string.IsNullOrEmpty(answers[i].AnswerText)) nonEmptyCounter++;
 					Count = nonEmptyCounter;
 				}

@@ -23,7 +23,7 @@ public class TimeServiceDebug : ITimeService
         get
         {
             // This logs every time tpf is read, which may be once a frame per caller.
-            Debug.Log("TimeServiceDebug - tpf: " + wrapee.tpf); ;
+            Debug.Log("TimeServiceDebug - tpf: " + wrapee.tpf);
             return wrapee.tpf;
         }
     }

@@ -50,7 +50,7 @@ namespace BrivaVia
                 return (T)Convert.ChangeType(PlayerPrefs.GetString(FilenamePath + tag), typeof(T));
             } else if (t == typeof(bool)) {
                 // Only 1 reads as true; any other stored int reads as false.
-                return (T)Convert.ChangeType(PlayerPrefs.GetInt(FilenamePath + tag) == 1 ? true : false, typeof(T));
+                return (T)Convert.ChangeType(PlayerPrefs.GetInt(FilenamePath + tag) == 1, typeof(T));
             } else {
                 Debug.LogWarning("Unsupported type by SaverPlayerPrefs");
                 return default(T);

@@ -70,7 +70,7 @@ namespace BrivaVia {
 		}
 
 		private bool IsActionReady () {
-			return DateTime.Compare (DateTime.Now, nextActionDateTime) >= 0 ? true : false;
+			return DateTime.Compare (DateTime.Now, nextActionDateTime) >= 0;
 		}
 
 		public int GetRemainingSecondsToAction () {
